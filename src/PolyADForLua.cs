@@ -118,7 +118,7 @@ public class PolyADForLua {
 			});
 
 			UPSDK.UPExitAdOnCancelCallback = ((msg) => {
-				Util.Log("===> actionForSdkExitAdOnExit Callback");
+				Util.Log("===> actionForSdkExitAdOnCancel Callback");
 			});
 		}
 		// Set after the handlers are assigned, so a repeat call cannot wire them twice.
