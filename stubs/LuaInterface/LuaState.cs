@@ -172,10 +172,7 @@ return H
 					return LuaDLL.toluaL_exception(L, e);
 				}
 			};
-			lock (functions)
-			{
-				functions.Add(guarded);
-			}
+			functions.Add(guarded);
 			return guarded;
 		}
 

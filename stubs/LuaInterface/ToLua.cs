@@ -143,15 +143,11 @@ namespace LuaInterface
 				l.PushNil();
 				return;
 			}
-			int id;
-			lock (objects)
+			if (!ids.TryGetValue(o, out int id))
 			{
-				if (!ids.TryGetValue(o, out id))
-				{
-					id = objects.Count;
-					objects.Add(o);
-					ids.Add(o, id);
-				}
+				id = objects.Count;
+				objects.Add(o);
+				ids.Add(o, id);
 			}
 			PushRuntime(l, "ubox");
 			if (l.RawGetInteger(-1, id) != LuaType.UserData)

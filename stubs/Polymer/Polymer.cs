@@ -57,7 +57,7 @@ namespace Polymer
 
 		public static void initAbtConfigJson(string gameAccountId, bool completeTask, int isPaid, string promotionChannelName, string gender, int age, string[] tags)
 		{
-			Print("initAbtConfigJson", gameAccountId, completeTask, isPaid, promotionChannelName, gender, age, string.Join("|", tags ?? new string[0]));
+			Print("initAbtConfigJson", gameAccountId, completeTask, isPaid, promotionChannelName, gender, age, string.Join("|", tags));
 			abtAttributes = JsonSerializer.Serialize(new { gameAccountId, completeTask, isPaid, promotionChannelName, gender, age, tags });
 		}
 
