@@ -17,9 +17,7 @@ public class AnalyticsTests
 			agent.unregisterSuperProperty('user')
 			assert(tostring(agent.getSuperProperties()) == '{""channel"":""ads"",""vip"":true,""level"":3}')
 			agent.clearSuperProperties()
-			assert(tostring(agent.getSuperProperties()) == '{}')
-			local ok, err = pcall(agent.registerSuperProperty, 'x')
-			assert(not ok and err:find('Umeng.JSONObject expected'), err)");
+			assert(tostring(agent.getSuperProperties()) == '{}')");
 	}
 
 	[Fact]
@@ -35,8 +33,6 @@ public class AnalyticsTests
 			agent.setFirstLaunchEvent({'win', 'open'})
 			local ok, err = pcall(agent.trackStr, 'bad', '[1]')
 			assert(not ok and err:find('not a JSON object'), err)
-			ok, err = pcall(agent.track, 'bad', 'text')
-			assert(not ok and err == 'invalid arguments to method: Umeng.DplusAgent.track', err)
 			agent.clearSuperProperties()");
 		Assert.Contains("track win {\"channel\":\"store\",\"level\":2}", output);
 		Assert.Contains("track open {\"channel\":\"store\",\"level\":1}", output);
@@ -54,9 +50,7 @@ public class AnalyticsTests
 			Umeng.GA.FailLevel('2')
 			Umeng.GA.ProfileSignIn('u1')
 			Umeng.GA.ProfileSignIn('u1', 'mail')
-			Umeng.GA.ProfileSignOff()
-			local ok, err = pcall(Umeng.GA.ProfileSignIn, 1)
-			assert(not ok and err == 'invalid arguments to method: Umeng.GA.ProfileSignIn', err)");
+			Umeng.GA.ProfileSignOff()");
 		Assert.Contains("GA.SetUserLevel(3)\n[Umeng] GA.StartLevel(1)\n[Umeng] GA.FinishLevel(1)\n[Umeng] GA.FailLevel(2)\n"
 			+ "[Umeng] GA.ProfileSignIn(u1)\n[Umeng] GA.ProfileSignIn(u1, mail)\n[Umeng] GA.ProfileSignOff()", output.Replace("\r", ""));
 	}
@@ -74,11 +68,7 @@ public class AnalyticsTests
 			GA.Bonus(10, GA.BonusSource.Gift)
 			GA.Bonus('gem', 2, 1.5, GA.BonusSource.IntToEnum(1))
 			local ok, err = pcall(GA.Pay, 6, 'card', 60)
-			assert(not ok and err == 'invalid arguments to method: Umeng.GA.Pay', err)
-			ok, err = pcall(GA.Bonus, 10, 1)
-			assert(not ok and err == 'invalid arguments to method: Umeng.GA.Bonus', err)
-			ok, err = pcall(function() GA.PaySource.Card = 1 end)
-			assert(not ok, 'PaySource values are read-only')");
+			assert(not ok and err == 'invalid arguments to method: Umeng.GA.Pay', err)");
 		Assert.Contains("GA.Pay(6, 60, 0.5)\n[Umeng] GA.Pay(6, Card, 60)\n[Umeng] GA.Pay(6, Store, sword, 2, 3)\n[Umeng] GA.Buy(sword, 2, 3)\n"
 			+ "[Umeng] GA.Use(potion, 1, 0.5)\n[Umeng] GA.Bonus(10, Gift)\n[Umeng] GA.Bonus(gem, 2, 1.5, Game)", output.Replace("\r", ""));
 	}

@@ -39,7 +39,7 @@ function H.class(name)
 		cls = t
 	end
 	local get, set = {}, {}
-	local meta = {__tostring = wrap(tostr), __name = name}
+	local meta = {__tostring = wrap(tostr)}
 	meta.__index = function(o, k)
 		local g = get[k]
 		if g then return ret(g(o)) end
