@@ -35,8 +35,8 @@ public class Umeng_DplusAgentWrap
 		{
 			// The constructor takes no arguments, so any argument passed from Lua is rejected
 			// rather than ignored.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 0)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				Umeng.DplusAgent o = new Umeng.DplusAgent();
 				LuaInterface.ToLua.PushObject(L, o);
@@ -62,21 +62,21 @@ public class Umeng_DplusAgentWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			string a;
+			int count = LuaDLL.lua_gettop(L);
+			string name;
 			// Overloads are chosen by argument count and then by type; a name paired with anything
 			// that is not a JSONObject falls through to the error branch.
-			if (num == 1 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(string)))
+			if (count == 1 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(string)))
 			{
-				a = LuaInterface.ToLua.ToString(L, 1);
-				Umeng.DplusAgent.track(a);
+				name = LuaInterface.ToLua.ToString(L, 1);
+				Umeng.DplusAgent.track(name);
 				result = 0;
 			}
-			else if (num == 2 && (LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(string), typeof(Umeng.JSONObject))))
+			else if (count == 2 && (LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(string), typeof(Umeng.JSONObject))))
 			{
-				a = LuaInterface.ToLua.ToString(L, 1);
-				Umeng.JSONObject properties_ = (Umeng.JSONObject)LuaInterface.ToLua.ToObject(L, 2);
-				Umeng.DplusAgent.track(a, properties_);
+				name = LuaInterface.ToLua.ToString(L, 1);
+				Umeng.JSONObject properties = (Umeng.JSONObject)LuaInterface.ToLua.ToObject(L, 2);
+				Umeng.DplusAgent.track(name, properties);
 				result = 0;
 			}
 			else
@@ -121,8 +121,8 @@ public class Umeng_DplusAgentWrap
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
 			// CheckObject raises a Lua error when the argument is not a JSONObject, so the SDK
 			// call below only runs with a matching type.
-			Umeng.JSONObject properties_ = (Umeng.JSONObject)LuaInterface.ToLua.CheckObject(L, 1, typeof(Umeng.JSONObject));
-			Umeng.DplusAgent.registerSuperProperty(properties_);
+			Umeng.JSONObject properties = (Umeng.JSONObject)LuaInterface.ToLua.CheckObject(L, 1, typeof(Umeng.JSONObject));
+			Umeng.DplusAgent.registerSuperProperty(properties);
 			result = 0;
 		}
 		catch (Exception e)

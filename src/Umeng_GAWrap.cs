@@ -32,8 +32,8 @@ public class Umeng_GAWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 0)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				Umeng.GA o = new Umeng.GA();
 				LuaInterface.ToLua.PushObject(L, o);
@@ -131,38 +131,38 @@ public class Umeng_GAWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			double cash;
 			int coin;
-			double virtualCurrencyAmout;
+			double virtualCurrencyAmount;
 			// This check comes first, so a plain number in position 2 always selects the coin
 			// overload and never the PaySource one.
-			if (num == 3 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(double), typeof(int), typeof(double)))
+			if (count == 3 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(double), typeof(int), typeof(double)))
 			{
 				cash = LuaDLL.lua_tonumber(L, 1);
 				// Coin counts are truncated like the level, so 10.7 becomes 10.
 				coin = (int)LuaDLL.lua_tonumber(L, 2);
-				virtualCurrencyAmout = LuaDLL.lua_tonumber(L, 3);
-				Umeng.GA.Pay(cash, coin, virtualCurrencyAmout);
+				virtualCurrencyAmount = LuaDLL.lua_tonumber(L, 3);
+				Umeng.GA.Pay(cash, coin, virtualCurrencyAmount);
 				result = 0;
 			}
-			else if (num == 3 && (LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(double), typeof(Umeng.GA.PaySource), typeof(double))))
+			else if (count == 3 && (LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(double), typeof(Umeng.GA.PaySource), typeof(double))))
 			{
 				cash = LuaDLL.lua_tonumber(L, 1);
 				Umeng.GA.PaySource source = (Umeng.GA.PaySource)LuaInterface.ToLua.ToObject(L, 2);
-				virtualCurrencyAmout = LuaDLL.lua_tonumber(L, 3);
-				Umeng.GA.Pay(cash, source, virtualCurrencyAmout);
+				virtualCurrencyAmount = LuaDLL.lua_tonumber(L, 3);
+				Umeng.GA.Pay(cash, source, virtualCurrencyAmount);
 				result = 0;
 			}
-			else if (num == 5 && (LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(double), typeof(Umeng.GA.PaySource), typeof(string), typeof(int), typeof(double))))
+			else if (count == 5 && (LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(double), typeof(Umeng.GA.PaySource), typeof(string), typeof(int), typeof(double))))
 			{
 				cash = LuaDLL.lua_tonumber(L, 1);
-				Umeng.GA.PaySource source2 = (Umeng.GA.PaySource)LuaInterface.ToLua.ToObject(L, 2);
+				Umeng.GA.PaySource source = (Umeng.GA.PaySource)LuaInterface.ToLua.ToObject(L, 2);
 				string item = LuaInterface.ToLua.ToString(L, 3);
 				// The item count is truncated to an int; the price keeps its fractional part.
-				int num2 = (int)LuaDLL.lua_tonumber(L, 4);
+				int amount = (int)LuaDLL.lua_tonumber(L, 4);
 				double price = LuaDLL.lua_tonumber(L, 5);
-				Umeng.GA.Pay(cash, source2, item, num2, price);
+				Umeng.GA.Pay(cash, source, item, amount, price);
 				result = 0;
 			}
 			else
@@ -225,27 +225,27 @@ public class Umeng_GAWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			double coin;
 			Umeng.GA.BonusSource bonusSource;
 			string item;
-			int num2;
+			int amount;
 			// The two Bonus forms differ in argument count, so their type checks never compete
 			// with each other.
-			if (num == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(double), typeof(Umeng.GA.BonusSource)))
+			if (count == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(double), typeof(Umeng.GA.BonusSource)))
 			{
 				coin = LuaDLL.lua_tonumber(L, 1);
 				bonusSource = (Umeng.GA.BonusSource)LuaInterface.ToLua.ToObject(L, 2);
 				Umeng.GA.Bonus(coin, bonusSource);
 				result = 0;
 			}
-			else if (num == 4 && (LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(string), typeof(int), typeof(double), typeof(Umeng.GA.BonusSource))))
+			else if (count == 4 && (LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(string), typeof(int), typeof(double), typeof(Umeng.GA.BonusSource))))
 			{
 				item = LuaInterface.ToLua.ToString(L, 1);
-				num2 = (int)LuaDLL.lua_tonumber(L, 2);
-				coin = LuaDLL.lua_tonumber(L, 3);
+				amount = (int)LuaDLL.lua_tonumber(L, 2);
+				double price = LuaDLL.lua_tonumber(L, 3);
 				bonusSource = (Umeng.GA.BonusSource)LuaInterface.ToLua.ToObject(L, 4);
-				Umeng.GA.Bonus(item, num2, coin, bonusSource);
+				Umeng.GA.Bonus(item, amount, price, bonusSource);
 				result = 0;
 			}
 			else
@@ -266,18 +266,18 @@ public class Umeng_GAWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			string uid;
 			string provider;
 			// The uid is required; the provider is optional and only the two-argument form passes
 			// it.
-			if (num == 1 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(string)))
+			if (count == 1 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(string)))
 			{
 				uid = LuaInterface.ToLua.ToString(L, 1);
 				Umeng.GA.ProfileSignIn(uid);
 				result = 0;
 			}
-			else if (num == 2 && (LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(string), typeof(string))))
+			else if (count == 2 && (LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(string), typeof(string))))
 			{
 				uid = LuaInterface.ToLua.ToString(L, 1);
 				provider = LuaInterface.ToLua.ToString(L, 2);
