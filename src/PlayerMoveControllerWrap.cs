@@ -11,15 +11,15 @@ public class PlayerMoveControllerWrap
 		// Registering SpineAnim as the base lets Lua reach members not listed here through the
 		// base class's wrapper.
 		L.BeginClass(typeof(PlayerMoveController), typeof(SpineAnim), null);
-		L.RegFunction("SetBody", (LuaInterface.LuaCSFunction)(SetBody));
+		L.RegFunction("SetBody", SetBody);
 		// Lua's == on two userdata calls this. Comparing as UnityEngine.Object uses Unity's
 		// overloaded ==, so a destroyed object compares equal to null.
-		L.RegFunction("__eq", (LuaInterface.LuaCSFunction)(PlayerMoveControllerWrap.op_Equality));
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)(LuaInterface.ToLua.op_ToString));
-		L.RegVar("edge", (LuaInterface.LuaCSFunction)(get_edge), (LuaInterface.LuaCSFunction)(set_edge));
-		L.RegVar("first", (LuaInterface.LuaCSFunction)(get_first), (LuaInterface.LuaCSFunction)(set_first));
-		L.RegVar("firstPlayer", (LuaInterface.LuaCSFunction)(get_firstPlayer), (LuaInterface.LuaCSFunction)(set_firstPlayer));
-		L.RegVar("body", (LuaInterface.LuaCSFunction)(get_body), (LuaInterface.LuaCSFunction)(set_body));
+		L.RegFunction("__eq", PlayerMoveControllerWrap.op_Equality);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
+		L.RegVar("edge", get_edge, set_edge);
+		L.RegVar("first", get_first, set_first);
+		L.RegVar("firstPlayer", get_firstPlayer, set_firstPlayer);
+		L.RegVar("body", get_body, set_body);
 		L.EndClass();
 	}
 
@@ -97,8 +97,7 @@ public class PlayerMoveControllerWrap
 			o = LuaInterface.ToLua.ToObject(L, 1);
 			PlayerMoveController obj = (PlayerMoveController)o;
 			UnityEngine.Transform ret = obj.first;
-			// The cast selects Push's UnityEngine.Object overload.
-			LuaInterface.ToLua.Push(L, (UnityEngine.Object)ret);
+			LuaInterface.ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)
@@ -117,7 +116,7 @@ public class PlayerMoveControllerWrap
 			o = LuaInterface.ToLua.ToObject(L, 1);
 			PlayerMoveController obj = (PlayerMoveController)o;
 			UnityEngine.Transform ret = obj.firstPlayer;
-			LuaInterface.ToLua.Push(L, (UnityEngine.Object)ret);
+			LuaInterface.ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)
@@ -136,7 +135,7 @@ public class PlayerMoveControllerWrap
 			o = LuaInterface.ToLua.ToObject(L, 1);
 			PlayerMoveController obj = (PlayerMoveController)o;
 			UnityEngine.Transform ret = obj.body;
-			LuaInterface.ToLua.Push(L, (UnityEngine.Object)ret);
+			LuaInterface.ToLua.Push(L, ret);
 			return 1;
 		}
 		catch (Exception e)

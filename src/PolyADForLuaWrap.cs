@@ -12,27 +12,27 @@ public class PolyADForLuaWrap
 		// Lua scripts look these names up exactly as written, including the "Intersitial" spelling
 		// and the lower-case banner and back-press entries. Renaming one here breaks every script
 		// that calls it.
-		L.RegFunction("InitUPSDK", (LuaInterface.LuaCSFunction)(InitUPSDK));
-		L.RegFunction("InitABTest", (LuaInterface.LuaCSFunction)(InitABTest));
-		L.RegFunction("GetAbtConfig", (LuaInterface.LuaCSFunction)(GetAbtConfig));
-		L.RegFunction("SetIntersitialLoadCallback", (LuaInterface.LuaCSFunction)(SetIntersitialLoadCallback));
-		L.RegFunction("SetRewardVideoLoadCallback", (LuaInterface.LuaCSFunction)(SetRewardVideoLoadCallback));
-		L.RegFunction("ShowIntersitialAd", (LuaInterface.LuaCSFunction)(ShowIntersitialAd));
-		L.RegFunction("IsInterstitialReady", (LuaInterface.LuaCSFunction)(IsInterstitialReady));
-		L.RegFunction("ShowRewardAd", (LuaInterface.LuaCSFunction)(ShowRewardAd));
-		L.RegFunction("IsRewardReady", (LuaInterface.LuaCSFunction)(IsRewardReady));
-		L.RegFunction("showBannerAdAtTop", (LuaInterface.LuaCSFunction)(showBannerAdAtTop));
-		L.RegFunction("showBannerAdAtBottom", (LuaInterface.LuaCSFunction)(showBannerAdAtBottom));
-		L.RegFunction("SetTopBannerForIphonex", (LuaInterface.LuaCSFunction)(SetTopBannerForIphonex));
+		L.RegFunction("InitUPSDK", InitUPSDK);
+		L.RegFunction("InitABTest", InitABTest);
+		L.RegFunction("GetAbtConfig", GetAbtConfig);
+		L.RegFunction("SetIntersitialLoadCallback", SetIntersitialLoadCallback);
+		L.RegFunction("SetRewardVideoLoadCallback", SetRewardVideoLoadCallback);
+		L.RegFunction("ShowIntersitialAd", ShowIntersitialAd);
+		L.RegFunction("IsInterstitialReady", IsInterstitialReady);
+		L.RegFunction("ShowRewardAd", ShowRewardAd);
+		L.RegFunction("IsRewardReady", IsRewardReady);
+		L.RegFunction("showBannerAdAtTop", showBannerAdAtTop);
+		L.RegFunction("showBannerAdAtBottom", showBannerAdAtBottom);
+		L.RegFunction("SetTopBannerForIphonex", SetTopBannerForIphonex);
 		L.RegFunction("setTopBannerForHuaWeiP20", (LuaInterface.LuaCSFunction)(setTopBannerForHuaWeiP20));
-		L.RegFunction("HideBannerAdAtTop", (LuaInterface.LuaCSFunction)(HideBannerAdAtTop));
-		L.RegFunction("HideBannerAdAtBottom", (LuaInterface.LuaCSFunction)(HideBannerAdAtBottom));
-		L.RegFunction("removeBannerAdAt", (LuaInterface.LuaCSFunction)(removeBannerAdAt));
-		L.RegFunction("onBackPressed", (LuaInterface.LuaCSFunction)(onBackPressed));
-		L.RegFunction("InitByCheckEuropean", (LuaInterface.LuaCSFunction)(InitByCheckEuropean));
+		L.RegFunction("HideBannerAdAtTop", HideBannerAdAtTop);
+		L.RegFunction("HideBannerAdAtBottom", HideBannerAdAtBottom);
+		L.RegFunction("removeBannerAdAt", removeBannerAdAt);
+		L.RegFunction("onBackPressed", onBackPressed);
+		L.RegFunction("InitByCheckEuropean", InitByCheckEuropean);
 		// New maps to the parameterless constructor, so Lua must call it with no arguments.
-		L.RegFunction("New", (LuaInterface.LuaCSFunction)(_CreatePolyADForLua));
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)(LuaInterface.ToLua.op_ToString));
+		L.RegFunction("New", _CreatePolyADForLua);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
 		L.EndClass();
 	}
 
