@@ -24,7 +24,7 @@ public class PolyADForLuaWrap
 		L.RegFunction("showBannerAdAtTop", showBannerAdAtTop);
 		L.RegFunction("showBannerAdAtBottom", showBannerAdAtBottom);
 		L.RegFunction("SetTopBannerForIphonex", SetTopBannerForIphonex);
-		L.RegFunction("setTopBannerForHuaWeiP20", (LuaInterface.LuaCSFunction)(setTopBannerForHuaWeiP20));
+		L.RegFunction("setTopBannerForHuaWeiP20", setTopBannerForHuaWeiP20);
 		L.RegFunction("HideBannerAdAtTop", HideBannerAdAtTop);
 		L.RegFunction("HideBannerAdAtBottom", HideBannerAdAtBottom);
 		L.RegFunction("removeBannerAdAt", removeBannerAdAt);
